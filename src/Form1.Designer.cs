@@ -42,6 +42,7 @@ namespace Restart
             this.ClientSize = new System.Drawing.Size(128, 0);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "Form1";
+            this.ShowInTaskbar = false;
             this.Text = "Restart";
             this.Load += new System.EventHandler(this.Form1_Load);
             this.ResumeLayout(false);
