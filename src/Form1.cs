@@ -71,7 +71,8 @@ namespace Restart
 
             if (args.IndexOf('|') == -1)
             {
-                Close();
+                Invoke(new MethodInvoker(Close));
+                return;
             }
 
             //|で分割し配列に挿入
