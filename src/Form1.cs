@@ -55,12 +55,12 @@ namespace Restart
 
             // バックグラウンドワーカーを使って実行する
             BackgroundWorker worker = new BackgroundWorker();
-            worker.DoWork -= new DoWorkEventHandler(backgroundWorker);
-            worker.DoWork += new DoWorkEventHandler(backgroundWorker);
+            worker.DoWork -= new DoWorkEventHandler(worker_DoWork);
+            worker.DoWork += new DoWorkEventHandler(worker_DoWork);
             worker.WorkerSupportsCancellation = true;
             worker.RunWorkerAsync();
         }
-        private void backgroundWorker(object sender, DoWorkEventArgs e)
+        private void worker_DoWork(object sender, DoWorkEventArgs e)
         {
             // 引数を受け取る
             string args = "";
