@@ -90,10 +90,10 @@ namespace Restart
                 }
             }
             
-            go();
+            Restart_CamView();
         }
 
-        public void go()
+        public void Restart_CamView()
         {
             Thread.Sleep(2000);
             
