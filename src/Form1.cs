@@ -8,7 +8,7 @@ namespace Restart
 {
     public partial class Form1 : Form
     {
-        private string name_Info = "";
+        private string processName = "";
 
         public Form1()
         {
@@ -24,7 +24,7 @@ namespace Restart
             try
             {
                 // 指定名のプロセスを取得
-                Process[] ps = Process.GetProcessesByName(name_Info);
+                Process[] ps = Process.GetProcessesByName(processName);
                 bool flag = false;
 
                 // プロセスを終了
@@ -85,8 +85,8 @@ namespace Restart
                 if (array[i] == "Name" && i + 1 < array.GetLength(0))
                 {
                     // If "Name" appears more than once, the last value wins; if it never appears,
-                    // name_Info stays empty.
-                    name_Info = array[i + 1];
+                    // processName stays empty.
+                    processName = array[i + 1];
                 }
             }
             
